@@ -18,7 +18,6 @@ using System.Globalization;
 using System.Text.RegularExpressions;
 using TORSALIO.Utilities;
 using System.Runtime.InteropServices;
-using TORSALIO.Security;
 using TaskbarHide;
 
 

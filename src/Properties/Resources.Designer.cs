@@ -44,16 +44,16 @@ namespace UP2015.Properties {
             }
         }
 
-        internal static System.Drawing.Bitmap _01_CIW_1C_CN_BG {
+        internal static System.Drawing.Bitmap _01_SYDEDEX_1C_CN_BG {
             get {
-                object obj = ResourceManager.GetObject("_01_CIW_1C_CN_BG", resourceCulture);
+                object obj = ResourceManager.GetObject("_01_SYDEDEX_1C_CN_BG", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
         
-        internal static System.Drawing.Bitmap _01_CIW_1C_TW_BG {
+        internal static System.Drawing.Bitmap _01_SYDEDEX_1C_TW_BG {
             get {
-                object obj = ResourceManager.GetObject("_01_CIW_1C_TW_BG", resourceCulture);
+                object obj = ResourceManager.GetObject("_01_SYDEDEX_1C_TW_BG", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -184,9 +184,9 @@ namespace UP2015.Properties {
             }
         }
 
-        internal static System.Drawing.Bitmap _01_GS1_1C_TW_BG {
+        internal static System.Drawing.Bitmap _01_DALVIREN_1C_TW_BG {
             get {
-                object obj = ResourceManager.GetObject("_01_GS1_1C_TW_BG", resourceCulture);
+                object obj = ResourceManager.GetObject("_01_DALVIREN_1C_TW_BG", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -198,23 +198,23 @@ namespace UP2015.Properties {
             }
         }
 
-        internal static System.Drawing.Bitmap _01_JYIC_1L_LaborC_BG {
+        internal static System.Drawing.Bitmap _01_CALRONEX_1L_LaborC_BG {
             get {
-                object obj = ResourceManager.GetObject("_01_JYIC_1L_LaborC_BG", resourceCulture);
+                object obj = ResourceManager.GetObject("_01_CALRONEX_1L_LaborC_BG", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
 
-        internal static System.Drawing.Bitmap _01_MOSME_CN_BG {
+        internal static System.Drawing.Bitmap _01_ZENDETRO_CN_BG {
             get {
-                object obj = ResourceManager.GetObject("_01_MOSME_CN_BG", resourceCulture);
+                object obj = ResourceManager.GetObject("_01_ZENDETRO_CN_BG", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
         
-        internal static System.Drawing.Bitmap _01_MOSME_TW_BG {
+        internal static System.Drawing.Bitmap _01_ZENDETRO_TW_BG {
             get {
-                object obj = ResourceManager.GetObject("_01_MOSME_TW_BG", resourceCulture);
+                object obj = ResourceManager.GetObject("_01_ZENDETRO_TW_BG", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -261,9 +261,9 @@ namespace UP2015.Properties {
             }
         }
         
-        internal static System.Drawing.Bitmap BG_Update_JYIC {
+        internal static System.Drawing.Bitmap BG_Update_CALRONEX {
             get {
-                object obj = ResourceManager.GetObject("BG_Update_JYIC", resourceCulture);
+                object obj = ResourceManager.GetObject("BG_Update_CALRONEX", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
