@@ -65,7 +65,7 @@ namespace UP2015
         private string ftp_server;
         private string ftp_Username;
         private string ftp_Password;
-        private string ftp_tempDirectory = "C:\\1tkd\\" + sStr_Cmd + "\\"; 
+        private string ftp_tempDirectory = Path.GetTempPath() + "1tkd\\" + sStr_Cmd + "\\"; 
         private string EncodePwd = "ENCODE_PASSWORD_PLACEHOLDER";
 
         private List<string> lscommand = new List<string>();
@@ -122,7 +122,7 @@ namespace UP2015
             }
 
             sStr_Cmd = getStr_Cmd(ProcessName);
-            ftp_tempDirectory = "C:\\1tkd\\" + sStr_Cmd + "\\";
+            ftp_tempDirectory = Path.GetTempPath() + "1tkd\\" + sStr_Cmd + "\\";
             sFileExePath = Application.StartupPath + "\\" + SeriesFullName;
             if (sStr_Cmd == "")
             {
@@ -778,7 +778,7 @@ namespace UP2015
         {
             try
             {
-                Process[] SeriesIsRunning = Process.GetProcessesByName(sDEAProcessName);
+                Process[] SeriesIsRunning = Process.GetProcessesByName(ProcessName);
                 foreach (Process proc in SeriesIsRunning)
                 {
                     Thread.Sleep(1000);

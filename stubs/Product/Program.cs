@@ -1,0 +1,9 @@
+namespace Product
+{
+    class Program
+    {
+        static void Main()
+        {
+        }
+    }
+}
