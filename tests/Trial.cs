@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -50,7 +49,7 @@ namespace UP2015.Tests
 
         public void Publish(string version, params string[] files)
         {
-            File.WriteAllText(Path.Combine(Release, "1version.txt"), version + "\n" + string.Join("\n", files.Select(Path.GetFileName)) + "\n");
+            File.WriteAllText(Path.Combine(Release, "1version.txt"), version + "\n" + string.Join("\n", files) + "\n");
         }
 
         public void StartStandIns(string command)
