@@ -5,7 +5,6 @@
 # Needs root (port 80, /etc/hosts) and an X display. Usage: bash stubs/start.sh [WORK_FOLDER]
 set -e
 cd "$(dirname "$0")/.."
-repo=$PWD
 work=${1:-/tmp/up2015-try}
 dotnet build src -o "$work/bin/UP2015"
 dotnet build stubs/UpdateService -o "$work/bin/UpdateService"

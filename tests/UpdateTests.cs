@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -18,6 +19,18 @@ namespace UP2015.Tests
             File.Copy(released, Path.Combine(trial.Release, "Product.exe"));
             trial.Publish(version, "Product.exe");
             return trial;
+        }
+
+        // Starts the stand-ins and the updater: it must reach one step, go no further
+        // and leave the install folder as it was.
+        static void StopsAt(Trial trial, string command, Func<bool> reached, Func<bool> further)
+        {
+            string before = Trial.Snapshot(trial.Install);
+            trial.StartStandIns(command);
+            trial.StartUpdater();
+            Assert.True(Trial.Wait(reached, 30), trial.Service.Log + trial.Ftp.Log);
+            Assert.False(Trial.Wait(further, 3));
+            Assert.Equal(before, Trial.Snapshot(trial.Install));
         }
 
         [Fact]
@@ -42,42 +55,21 @@ namespace UP2015.Tests
         public void SameVersionStopsAfterTheVersionCheck()
         {
             using (Trial trial = Installed(Old, "1.0.0.0", Old))
-            {
-                string before = Trial.Snapshot(trial.Install);
-                trial.StartStandIns(Trial.Command);
-                trial.StartUpdater();
-                Assert.True(Trial.Wait(() => trial.Ftp.Log.Contains("1version.txt completed=1"), 30), trial.Ftp.Log);
-                Assert.False(Trial.Wait(() => trial.Service.Log.Contains("getUpdateFiles"), 3));
-                Assert.Equal(before, Trial.Snapshot(trial.Install));
-            }
+                StopsAt(trial, Trial.Command, () => trial.Ftp.Log.Contains("1version.txt completed=1"), () => trial.Service.Log.Contains("getUpdateFiles"));
         }
 
         [Fact]
         public void EmptyDownloadListDownloadsNothing()
         {
             using (Trial trial = Installed(Old, "1.1.0.0", Old))
-            {
-                string before = Trial.Snapshot(trial.Install);
-                trial.StartStandIns(Trial.Command);
-                trial.StartUpdater();
-                Assert.True(Trial.Wait(() => trial.Service.Log.Contains("getUpdateFiles"), 30), trial.Service.Log);
-                Assert.False(Trial.Wait(() => trial.Ftp.Log.Contains("Product.exe"), 3));
-                Assert.Equal(before, Trial.Snapshot(trial.Install));
-            }
+                StopsAt(trial, Trial.Command, () => trial.Service.Log.Contains("getUpdateFiles"), () => trial.Ftp.Log.Contains("Product.exe"));
         }
 
         [Fact]
         public void RefusedCommandStopsBeforeTheFtpServer()
         {
             using (Trial trial = Installed(Old, "1.1.0.0", Old))
-            {
-                string before = Trial.Snapshot(trial.Install);
-                trial.StartStandIns("OTHERCOMMAND");
-                trial.StartUpdater();
-                Assert.True(Trial.Wait(() => trial.Service.Log.Contains("getUpdateConfig"), 30), trial.Service.Log);
-                Assert.False(Trial.Wait(() => trial.Ftp.Log.Contains("logged in"), 3));
-                Assert.Equal(before, Trial.Snapshot(trial.Install));
-            }
+                StopsAt(trial, "OTHERCOMMAND", () => trial.Service.Log.Contains("getUpdateConfig"), () => trial.Ftp.Log.Contains("logged in"));
         }
 
         [Fact]

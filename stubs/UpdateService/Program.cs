@@ -83,9 +83,10 @@ namespace UpdateService
             }
             return lists["ServerFilelist"].Where(name =>
             {
-                string md5 = DataCryptor.getMD5(Convert.ToBase64String(File.ReadAllBytes(Path.Combine(ftpFolder, Normalize(name)))));
+                string path = Normalize(name);
+                string md5 = DataCryptor.getMD5(Convert.ToBase64String(File.ReadAllBytes(Path.Combine(ftpFolder, path))));
                 string clientMd5;
-                return !client.TryGetValue(Normalize(name), out clientMd5) || clientMd5 != md5;
+                return !client.TryGetValue(path, out clientMd5) || clientMd5 != md5;
             }).ToList();
         }
 
