@@ -11,9 +11,7 @@ dotnet build stubs/UpdateService -o "$work/bin/UpdateService"
 for version in 1.0.0.0 1.1.0.0; do
   dotnet build stubs/Product -o "$work/bin/$version" -p:Company=ZENDETRO -p:Description=UP2015TRY%2Czh-tw -p:FileVersion=$version
 done
-for host in updates.example updates-cn.example; do
-  grep -qwF "$host" /etc/hosts || echo "127.0.0.1 $host" >> /etc/hosts
-done
+bash stubs/hosts.sh
 
 rm -rf "$work/install" "$work/release"
 mkdir -p "$work/install" "$work/release"
