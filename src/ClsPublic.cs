@@ -86,15 +86,17 @@ namespace UP2015
         {
             try
             {
-                var myWebClient = new WebClient();
-                myWebClient.Credentials = (ICredentials)CredentialCache.DefaultNetworkCredentials;
-                var myProxy = WebProxy.GetDefaultProxy().Address + ":" + WebProxy.GetDefaultProxy().Address.Port.ToString();
-                var wb = new WebProxy(myProxy, true, new string[0], CredentialCache.DefaultCredentials);
-                myWebClient.Proxy = wb;
-
-                using (myWebClient.OpenRead(torsalioWeb))
+                using (var myWebClient = new WebClient())
                 {
-                    return true;
+                    myWebClient.Credentials = (ICredentials)CredentialCache.DefaultNetworkCredentials;
+                    var myProxy = WebProxy.GetDefaultProxy().Address + ":" + WebProxy.GetDefaultProxy().Address.Port.ToString();
+                    var wb = new WebProxy(myProxy, true, new string[0], CredentialCache.DefaultCredentials);
+                    myWebClient.Proxy = wb;
+
+                    using (myWebClient.OpenRead(torsalioWeb))
+                    {
+                        return true;
+                    }
                 }
             }
             catch (Exception)

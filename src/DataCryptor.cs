@@ -1,7 +1,9 @@
 #region Namespace
 
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Cryptography;
 using System.Text;
@@ -88,13 +90,30 @@ namespace TORSALIO.Utilities
         }
 
         /// <summary>
-        /// Deserializes an object made by ObjectToBytes.
+        /// Deserializes an object made by ObjectToBytes; only the types of the update service's messages are read.
         /// </summary>
         public static object BytesToObject(byte[] bytes)
         {
             using (var stream = new MemoryStream(bytes))
             {
-                return new BinaryFormatter().Deserialize(stream);
+                return new BinaryFormatter { Binder = new MessageBinder() }.Deserialize(stream);
+            }
+        }
+
+        /// <summary>
+        /// Binds the lists of strings and the dictionary of them that the update service exchanges; refuses any other type.
+        /// </summary>
+        private class MessageBinder : SerializationBinder
+        {
+            private static readonly Type[] Allowed = { typeof(List<string>), typeof(Dictionary<string, List<string>>),
+                typeof(KeyValuePair<string, List<string>>), EqualityComparer<string>.Default.GetType() };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (Array.IndexOf(Allowed, type) < 0)
+                    throw new SerializationException("Not a message type: " + typeName);
+                return type;
             }
         }
     }

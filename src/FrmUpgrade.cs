@@ -149,7 +149,7 @@ namespace UP2015
 
             try
             {
-                FileVersionInfo FI = FileVersionInfo.GetVersionInfo(SeriesName + ".exe");
+                FileVersionInfo FI = FileVersionInfo.GetVersionInfo(Path.Combine(Application.StartupPath, SeriesName + ".exe"));
                 string[] strcomments = FI.Comments.ToString().Split(',');
                 sStrCmd = strcomments[0];
                 if (strcomments.Count() > 1)
@@ -410,6 +410,8 @@ namespace UP2015
             }
             else if (!(e.Error == null))
             {
+                QUAVIDEX_Display_Disconnected();
+                QUAVIDEX_EnableOk();
                 return;
             }
         }
@@ -423,6 +425,8 @@ namespace UP2015
             {
                 if (!(e.Error == null))
                 {
+                    QUAVIDEX_Display_Disconnected();
+                    QUAVIDEX_EnableOk();
                     return;
                 }
                 QUAVIDEX_Delay(2000);
@@ -637,7 +641,9 @@ namespace UP2015
                 clientRequest1.UsePassive = true;
                 clientRequest1.UseBinary = true;
                 clientRequest1.KeepAlive = true; ;
-                int totalbytes = (int)clientRequest1.GetResponse().ContentLength;
+                FtpWebResponse sizeResponse = clientRequest1.GetResponse() as FtpWebResponse;
+                int totalbytes = (int)sizeResponse.ContentLength;
+                sizeResponse.Close();
                 Application.DoEvents();
                 clientRequest1 = WebRequest.Create(fileaddress) as FtpWebRequest;
                 clientRequest1.Method = "RETR";
@@ -666,7 +672,7 @@ namespace UP2015
                     if (byteSize == 0)
                     {
                         progressBar1.Value = progressBar1.Maximum;
-                        QUAVIDEX_DisplayDownloadInfo(totalbytes, totalbytes);
+                        lbldownloadInfo.Text = QUAVIDEX_DisplayDownloadInfo(totalbytes, totalbytes);
                         Application.DoEvents();
                         break;
                     }
@@ -828,9 +834,9 @@ namespace UP2015
                     QUAVIDEX_Delay(1000);
                     lblPercentage.Text = QUAVIDEX_Get_Percentage(i, DownloadList.Count).ToString() + sPercentageDone;
                     Print("DOWNLOADING FILE  ->  " + DownloadList[i].ToString() + "\n");
-                    if (QUAVIDEX_DownloadFile(DownloadList[i].ToString()))
+                    if (!QUAVIDEX_DownloadFile(DownloadList[i].ToString()))
                     {
-
+                        throw new IOException("DOWNLOAD FAILED: " + DownloadList[i].ToString());
                     }
 
                 }
@@ -850,7 +856,8 @@ namespace UP2015
                 for (int i = 0; i < DownloadList.Count; i++)
                 {
                     Print("COPY FILES FROM TEMP FOLDER TO  INSTALLED FOLDER: " + DownloadList[i].ToString());
-                    QUAVIDEX_Copyfile(appstuppath + "\\" + DownloadList[i].ToString());
+                    if (!QUAVIDEX_Copyfile(appstuppath + "\\" + DownloadList[i].ToString()))
+                        throw new IOException("COPY FAILED: " + DownloadList[i].ToString());
                 }
                 QUAVIDEX_DeleteTempFiles();
                 QUAVIDEX_Delay(1000);
@@ -860,6 +867,7 @@ namespace UP2015
             catch (Exception ex)
             {
                 Print(ex.ToString());
+                throw;
             }
         }
 
@@ -943,6 +951,8 @@ namespace UP2015
 
                 string fileName;
                 string path = sPath;
+                if (!Path.GetFullPath(path).StartsWith(Path.GetFullPath(appstuppath) + Path.DirectorySeparatorChar, StringComparison.Ordinal))
+                    return false;
 
                 fileName = Path.GetFileName(path);
                 if (fileName == Get_CurrentExe())

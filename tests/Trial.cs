@@ -92,6 +92,17 @@ namespace UP2015.Tests
             }
         }
 
+        // Clicks where the OK button shows until the program ends: a click before the button shows is lost.
+        public bool ClickOk()
+        {
+            return Wait(() =>
+            {
+                using (Running click = new Running("xdotool", "search --name ^Updates$ mousemove --window %1 368 139 click 1", Install))
+                    click.Exited(5000);
+                return Updater.Exited(1000);
+            }, 30);
+        }
+
         public void Dispose()
         {
             foreach (Running running in new[] { Updater, Service, Ftp }.Where(r => r != null))

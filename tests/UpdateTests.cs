@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.Serialization;
+using System.Threading;
 using TORSALIO.Utilities;
 using Xunit;
 
@@ -48,6 +50,36 @@ namespace UP2015.Tests
                     && File.Exists(Path.Combine(trial.Install, "ReadMe.txt"))
                     && Directory.Exists(temp) && Directory.GetFiles(temp).Length == 0, 60), trial.Service.Log + trial.Ftp.Log);
                 Assert.False(trial.Updater.Exited(0));
+            }
+        }
+
+        [Fact]
+        public void FailedDownloadInstallsNothing()
+        {
+            using (Trial trial = Installed(Old, "1.1.0.0", Trial.Product(Trial.Command + ",zh-tw", "1.1.0.0")))
+            {
+                File.WriteAllText(Path.Combine(trial.Release, "ReadMe.txt"), "new in 1.1.0.0");
+                trial.Publish("1.1.0.0", "Product.exe", "ReadMe.txt");
+                string before = Trial.Snapshot(trial.Install);
+                trial.StartStandIns(Trial.Command);
+                trial.StartUpdater();
+                Assert.True(Trial.Wait(() => trial.Service.Log.Contains("getUpdateFiles"), 30), trial.Service.Log);
+                Thread.Sleep(1000); // the service has named both files; the download starts two seconds later
+                File.Delete(Path.Combine(trial.Release, "Product.exe"));
+                Assert.False(Trial.Wait(() => File.Exists(Path.Combine(trial.Install, "ReadMe.txt")), 10));
+                Assert.Equal(before, Trial.Snapshot(trial.Install));
+            }
+        }
+
+        [Fact]
+        public void FailedCheckOffersTheOkButton()
+        {
+            using (Trial trial = Installed(Old, "1.1.0.0", Old))
+            {
+                File.WriteAllText(Path.Combine(trial.Temp, "1tkd"), ""); // the temp folder cannot be made
+                trial.StartStandIns(Trial.Command);
+                trial.StartUpdater();
+                Assert.True(trial.ClickOk(), trial.Service.Log);
             }
         }
 
@@ -144,6 +176,7 @@ namespace UP2015.Tests
             Dictionary<string, List<string>> back = (Dictionary<string, List<string>>)DataCryptor.BytesToObject(DataCryptor.Decrypt(sealedData, key));
             Assert.Equal(lists, back);
             Assert.Equal("900150983cd24fb0d6963f7d28e17f72", DataCryptor.getMD5("abc"));
+            Assert.Throws<SerializationException>(() => DataCryptor.BytesToObject(DataCryptor.ObjectToBytes(new Version(1, 1))));
         }
     }
 }
