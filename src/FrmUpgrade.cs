@@ -425,28 +425,38 @@ namespace UP2015
             {
                 if (!(e.Error == null))
                 {
-                    QUAVIDEX_Display_Disconnected();
-                    QUAVIDEX_EnableOk();
+                    Invoke((MethodInvoker)delegate
+                    {
+                        QUAVIDEX_Display_Disconnected();
+                        QUAVIDEX_EnableOk();
+                    });
                     return;
                 }
                 QUAVIDEX_Delay(2000);
-                pictureBox1.Image = Properties.Resources.Completed;
-                lblStaus.Text = sSoftware_Upgrade;
-                QUAVIDEX_EnableOk();
+                Invoke((MethodInvoker)delegate
+                {
+                    pictureBox1.Image = Properties.Resources.Completed;
+                    lblStaus.Text = sSoftware_Upgrade;
+                    QUAVIDEX_EnableOk();
+                });
             }
         }
 
         private void QUAVIDEX_Check_File()
         {
-            lblStaus.Text = sSoftware_Check;
+            // posted: the form may still be loading, and Mono runs an Invoke made then on this thread
+            BeginInvoke((MethodInvoker)delegate { lblStaus.Text = sSoftware_Check; });
             QUAVIDEX_Delay(1000);
             //檢查是否有安裝過以此作為baáse
             if (!QUAVIDEX_Check_IsSoftware())
             {
                 Print("Software is not installed in current system!");
-                pictureBox1.Image = Properties.Resources.Warning;
-                lblStaus.Text = sNoSoftare;
-                QUAVIDEX_EnableOk();
+                Invoke((MethodInvoker)delegate
+                {
+                    pictureBox1.Image = Properties.Resources.Warning;
+                    lblStaus.Text = sNoSoftare;
+                    QUAVIDEX_EnableOk();
+                });
                 return;
             }
             else
@@ -456,24 +466,33 @@ namespace UP2015
             //檢查是否能鏈接server取得檔案
             if (!ClsPublic.CheckInternet(sCheckDomain))
             {
-                QUAVIDEX_Display_Disconnected();
-                QUAVIDEX_EnableOk();
+                Invoke((MethodInvoker)delegate
+                {
+                    QUAVIDEX_Display_Disconnected();
+                    QUAVIDEX_EnableOk();
+                });
                 return;
             }
             if (!QUAVIDEX_ftp_Info())
             {
-                pictureBox1.Image = Properties.Resources.Warning;
-                lblStaus.Text = sUnknownError;
-                QUAVIDEX_EnableOk();
+                Invoke((MethodInvoker)delegate
+                {
+                    pictureBox1.Image = Properties.Resources.Warning;
+                    lblStaus.Text = sUnknownError;
+                    QUAVIDEX_EnableOk();
+                });
                 return;
             }
             QUAVIDEX_CreateTempFolder();
             bool bNoUpdate = CheckNewOld(SeriesVersion);
             if (bNoUpdate == true)
             {
-                pictureBox1.Image = Properties.Resources.Warning;
-                lblStaus.Text = sSoftware_NoUpdates;
-                QUAVIDEX_EnableOk();
+                Invoke((MethodInvoker)delegate
+                {
+                    pictureBox1.Image = Properties.Resources.Warning;
+                    lblStaus.Text = sSoftware_NoUpdates;
+                    QUAVIDEX_EnableOk();
+                });
                 return;
             }
 
@@ -482,9 +501,12 @@ namespace UP2015
 
             if (DownloadList == null || DownloadList.Count == 0)
             {
-                pictureBox1.Image = Properties.Resources.Warning;
-                lblStaus.Text = sSoftware_NoUpdates;
-                QUAVIDEX_EnableOk();
+                Invoke((MethodInvoker)delegate
+                {
+                    pictureBox1.Image = Properties.Resources.Warning;
+                    lblStaus.Text = sSoftware_NoUpdates;
+                    QUAVIDEX_EnableOk();
+                });
                 return;
             }
             //Check Applications are running or not
@@ -492,8 +514,11 @@ namespace UP2015
             {
                 QUAVIDEX_KillProcess();
             }
-            pictureBox1.Visible = false;
-            QUAVIDEX_ShowControls();
+            Invoke((MethodInvoker)delegate
+            {
+                pictureBox1.Visible = false;
+                QUAVIDEX_ShowControls();
+            });
             QUAVIDEX_BgWorker.RunWorkerAsync();
         }
 
@@ -653,9 +678,12 @@ namespace UP2015
                 clientRequest1.KeepAlive = false;
 
                 //Download progression
-                progressBar1.Value = 0;
-                progressBar1.Maximum = (int)totalbytes;
-                lbldownloadInfo.Text = QUAVIDEX_DisplayDownloadInfo(0, totalbytes);
+                Invoke((MethodInvoker)delegate
+                {
+                    progressBar1.Value = 0;
+                    progressBar1.Maximum = (int)totalbytes;
+                    lbldownloadInfo.Text = QUAVIDEX_DisplayDownloadInfo(0, totalbytes);
+                });
 
                 FtpWebResponse response = clientRequest1.GetResponse() as FtpWebResponse;
                 Stream reader = response.GetResponseStream();
@@ -671,20 +699,26 @@ namespace UP2015
                     int byteSize = reader.Read(buffer, 0, buffer.Length);
                     if (byteSize == 0)
                     {
-                        progressBar1.Value = progressBar1.Maximum;
-                        lbldownloadInfo.Text = QUAVIDEX_DisplayDownloadInfo(totalbytes, totalbytes);
-                        Application.DoEvents();
+                        Invoke((MethodInvoker)delegate
+                        {
+                            progressBar1.Value = progressBar1.Maximum;
+                            lbldownloadInfo.Text = QUAVIDEX_DisplayDownloadInfo(totalbytes, totalbytes);
+                            Application.DoEvents();
+                        });
                         break;
                     }
                     memStream.Write(buffer, 0, byteSize);
 
-                    if ((progressBar1.Value + byteSize) <= progressBar1.Maximum)
+                    Invoke((MethodInvoker)delegate
                     {
-                        progressBar1.Value += byteSize;
-                        lbldownloadInfo.Text = QUAVIDEX_DisplayDownloadInfo(progressBar1.Value, totalbytes);
-                        progressBar1.Refresh(); //To Avoid the Min Max Problem....
-                        Application.DoEvents();
-                    }
+                        if ((progressBar1.Value + byteSize) <= progressBar1.Maximum)
+                        {
+                            progressBar1.Value += byteSize;
+                            lbldownloadInfo.Text = QUAVIDEX_DisplayDownloadInfo(progressBar1.Value, totalbytes);
+                            progressBar1.Refresh(); //To Avoid the Min Max Problem....
+                            Application.DoEvents();
+                        }
+                    });
                 }
 
 
@@ -818,21 +852,27 @@ namespace UP2015
             try
             {
                 Print("******************************************************* Start downloading ************************************************************************");
-                lblStaus.Text = sSoftware_Downloading;
-                btnUpgrade.Visible = false ;
-                btnCancel.Visible = false ;
-                pictureBox1.Visible = true ;
-                pictureBox1.Image = Properties.Resources.Download;
+                Invoke((MethodInvoker)delegate
+                {
+                    lblStaus.Text = sSoftware_Downloading;
+                    btnUpgrade.Visible = false ;
+                    btnCancel.Visible = false ;
+                    pictureBox1.Visible = true ;
+                    pictureBox1.Image = Properties.Resources.Download;
+                });
                 QUAVIDEX_Delay(2000);
-                QUAVIDEX_ShowProgress();
-                QUAVIDEX_Edit_DownloadInfo(true);
+                Invoke((MethodInvoker)delegate
+                {
+                    QUAVIDEX_ShowProgress();
+                    QUAVIDEX_Edit_DownloadInfo(true);
+                });
                 QUAVIDEX_CreateTempFolder();
 
                 for (int i = 0; i < DownloadList.Count; i++)
                 {
-                    lblTotalfiles.Text = "{ " + (i + 1).ToString() + " of " + DownloadList.Count.ToString() + " files";
+                    Invoke((MethodInvoker)delegate { lblTotalfiles.Text = "{ " + (i + 1).ToString() + " of " + DownloadList.Count.ToString() + " files"; });
                     QUAVIDEX_Delay(1000);
-                    lblPercentage.Text = QUAVIDEX_Get_Percentage(i, DownloadList.Count).ToString() + sPercentageDone;
+                    Invoke((MethodInvoker)delegate { lblPercentage.Text = QUAVIDEX_Get_Percentage(i, DownloadList.Count).ToString() + sPercentageDone; });
                     Print("DOWNLOADING FILE  ->  " + DownloadList[i].ToString() + "\n");
                     if (!QUAVIDEX_DownloadFile(DownloadList[i].ToString()))
                     {
@@ -840,15 +880,18 @@ namespace UP2015
                     }
 
                 }
-                lblPercentage.Text = "100" + sPercentageDone;
+                Invoke((MethodInvoker)delegate { lblPercentage.Text = "100" + sPercentageDone; });
                 QUAVIDEX_BgWorker.ReportProgress(100);
                 QUAVIDEX_Delay(500);
-                QUAVIDEX_Edit_DownloadInfo(false);
+                Invoke((MethodInvoker)delegate { QUAVIDEX_Edit_DownloadInfo(false); });
                 QUAVIDEX_Delay(1000);
-                QUAVIDEX_HideProgress();
-                lblStaus.Text = sSoftware_Inprogress;
-                pictureBox1.Visible = true;
-                pictureBox1.Image = Properties.Resources.Progress;
+                Invoke((MethodInvoker)delegate
+                {
+                    QUAVIDEX_HideProgress();
+                    lblStaus.Text = sSoftware_Inprogress;
+                    pictureBox1.Visible = true;
+                    pictureBox1.Image = Properties.Resources.Progress;
+                });
 
 
 
