@@ -62,7 +62,7 @@ namespace UP2015
             try
             {
                 var myWebClient = new WebClient();
-                myWebClient.Credentials = (ICredentials)CredentialCache.DefaultNetworkCredentials;
+                myWebClient.Credentials = CredentialCache.DefaultNetworkCredentials;
                 var myProxy = WebProxy.GetDefaultProxy().Address + ":" + WebProxy.GetDefaultProxy().Address.Port.ToString();
                 var wb = new WebProxy(myProxy, true, new string[0], CredentialCache.DefaultCredentials);
                 return wb;
@@ -88,7 +88,7 @@ namespace UP2015
             {
                 using (var myWebClient = new WebClient())
                 {
-                    myWebClient.Credentials = (ICredentials)CredentialCache.DefaultNetworkCredentials;
+                    myWebClient.Credentials = CredentialCache.DefaultNetworkCredentials;
                     var myProxy = WebProxy.GetDefaultProxy().Address + ":" + WebProxy.GetDefaultProxy().Address.Port.ToString();
                     var wb = new WebProxy(myProxy, true, new string[0], CredentialCache.DefaultCredentials);
                     myWebClient.Proxy = wb;

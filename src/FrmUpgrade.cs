@@ -113,7 +113,7 @@ namespace UP2015
                 {
                     SeriesFullName = FileName;
                     ProcessName = Path.GetFileNameWithoutExtension(SeriesFullName);
-                    FileVersionInfo fvi = FileVersionInfo.GetVersionInfo(sFiles[iCount].ToString());
+                    FileVersionInfo fvi = FileVersionInfo.GetVersionInfo(sFiles[iCount]);
                     SeriesVersion = fvi.FileVersion.ToString();
                     break;
 
@@ -150,7 +150,7 @@ namespace UP2015
             try
             {
                 FileVersionInfo FI = FileVersionInfo.GetVersionInfo(Path.Combine(Application.StartupPath, SeriesName + ".exe"));
-                string[] strcomments = FI.Comments.ToString().Split(',');
+                string[] strcomments = FI.Comments.Split(',');
                 sStrCmd = strcomments[0];
                 if (strcomments.Count() > 1)
                     languange = strcomments[1];
@@ -575,7 +575,7 @@ namespace UP2015
             int iCount = 0;
             foreach (var file in listfile)
             {
-                string name = file.FullName.ToString().Replace(Application.StartupPath, "");
+                string name = file.FullName.Replace(Application.StartupPath, "");
                 try
                 {
                     name = name + ":" + DataCryptor.getMD5(Convert.ToBase64String(File.ReadAllBytes(file.FullName)));               
@@ -681,7 +681,7 @@ namespace UP2015
                 Invoke((MethodInvoker)delegate
                 {
                     progressBar1.Value = 0;
-                    progressBar1.Maximum = (int)totalbytes;
+                    progressBar1.Maximum = totalbytes;
                     lbldownloadInfo.Text = QUAVIDEX_DisplayDownloadInfo(0, totalbytes);
                 });
 
@@ -756,11 +756,11 @@ namespace UP2015
                 lsReceived = GetResponse(lscommand);
                 if (lsReceived == null)
                     return false;
-                EncStr = CryptorEngine.Decrypt(lsReceived[0].ToString(), true);
+                EncStr = CryptorEngine.Decrypt(lsReceived[0], true);
                 ftpinfo = EncStr.Split(',');
-                ftp_server = ftpinfo[0].ToString();
-                ftp_Username = ftpinfo[1].ToString();
-                ftp_Password = ftpinfo[2].ToString();
+                ftp_server = ftpinfo[0];
+                ftp_Username = ftpinfo[1];
+                ftp_Password = ftpinfo[2];
 
                 return true;
             }
@@ -873,10 +873,10 @@ namespace UP2015
                     Invoke((MethodInvoker)delegate { lblTotalfiles.Text = "{ " + (i + 1).ToString() + " of " + DownloadList.Count.ToString() + " files"; });
                     QUAVIDEX_Delay(1000);
                     Invoke((MethodInvoker)delegate { lblPercentage.Text = QUAVIDEX_Get_Percentage(i, DownloadList.Count).ToString() + sPercentageDone; });
-                    Print("DOWNLOADING FILE  ->  " + DownloadList[i].ToString() + "\n");
-                    if (!QUAVIDEX_DownloadFile(DownloadList[i].ToString()))
+                    Print("DOWNLOADING FILE  ->  " + DownloadList[i] + "\n");
+                    if (!QUAVIDEX_DownloadFile(DownloadList[i]))
                     {
-                        throw new IOException("DOWNLOAD FAILED: " + DownloadList[i].ToString());
+                        throw new IOException("DOWNLOAD FAILED: " + DownloadList[i]);
                     }
 
                 }
@@ -898,9 +898,9 @@ namespace UP2015
 
                 for (int i = 0; i < DownloadList.Count; i++)
                 {
-                    Print("COPY FILES FROM TEMP FOLDER TO  INSTALLED FOLDER: " + DownloadList[i].ToString());
-                    if (!QUAVIDEX_Copyfile(appstuppath + "\\" + DownloadList[i].ToString()))
-                        throw new IOException("COPY FAILED: " + DownloadList[i].ToString());
+                    Print("COPY FILES FROM TEMP FOLDER TO  INSTALLED FOLDER: " + DownloadList[i]);
+                    if (!QUAVIDEX_Copyfile(appstuppath + "\\" + DownloadList[i]))
+                        throw new IOException("COPY FAILED: " + DownloadList[i]);
                 }
                 QUAVIDEX_DeleteTempFiles();
                 QUAVIDEX_Delay(1000);
@@ -918,7 +918,7 @@ namespace UP2015
         {
             int iPercentage;
 
-            iPercentage = Convert.ToInt32((ifileCount * 100) / iTotalfiles);
+            iPercentage = (ifileCount * 100) / iTotalfiles;
 
             return iPercentage;
         }
@@ -1063,7 +1063,7 @@ namespace UP2015
         private string Get_CurrentExe()
         {
             string file;
-            file=AppDomain.CurrentDomain.FriendlyName.ToString();
+            file=AppDomain.CurrentDomain.FriendlyName;
             return file;
         }
 
