@@ -61,11 +61,8 @@ namespace UP2015
         {
             try
             {
-                var myWebClient = new WebClient();
-                myWebClient.Credentials = CredentialCache.DefaultNetworkCredentials;
                 var myProxy = WebProxy.GetDefaultProxy().Address + ":" + WebProxy.GetDefaultProxy().Address.Port.ToString();
-                var wb = new WebProxy(myProxy, true, new string[0], CredentialCache.DefaultCredentials);
-                return wb;
+                return new WebProxy(myProxy, true, new string[0], CredentialCache.DefaultCredentials);
             }
             catch (Exception)
             {

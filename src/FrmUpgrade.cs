@@ -54,7 +54,6 @@ namespace UP2015
 
         private static string SeriesVersion = ""; 
         private static string SeriesFullName = ""; 
-        private static string sDEAProcessName = "";
         private static string ProcessName = "";
         private static string sStr_Cmd = ""; 
         private static string Company = ""; 
@@ -97,8 +96,7 @@ namespace UP2015
             this.TopMost = true;
             this.WindowState = FormWindowState.Normal;
 
-            string[] sFiles = null;
-            sFiles = Directory.GetFiles(Application.StartupPath, "*.exe");
+            string[] sFiles = Directory.GetFiles(Application.StartupPath, "*.exe");
 
             for (int iCount = 0; iCount < sFiles.Count(); iCount++)
             {
@@ -524,11 +522,8 @@ namespace UP2015
 
         private bool CheckNewOld(string SeriesVersion)
         {
-            WebClient web = new WebClient();
             if (!ClsPublic.CheckInternet(sCheckDomain))
                 return true;
-
-            string Seriesnow = SeriesVersion;
 
             try
             {
@@ -552,7 +547,7 @@ namespace UP2015
                     }
                 }
 
-                if (SeriesForFtp != "" && SeriesForFtp != Seriesnow && lsFtpFiles.Count > 0)
+                if (SeriesForFtp != "" && SeriesForFtp != SeriesVersion && lsFtpFiles.Count > 0)
                 {
                     return false;
                 }
@@ -569,18 +564,12 @@ namespace UP2015
         {// Put the file list and their hash code in side the list
             DirectoryInfo Startupdir = new DirectoryInfo(Application.StartupPath);
             IEnumerable<FileInfo> files = Startupdir.GetFiles("*.*", SearchOption.AllDirectories);
-            IEnumerable<FileInfo> listfile = from file in files
-                                             select file;
-
-            int iCount = 0;
-            foreach (var file in listfile)
+            foreach (var file in files)
             {
                 string name = file.FullName.Replace(Application.StartupPath, "");
                 try
                 {
                     name = name + ":" + DataCryptor.getMD5(Convert.ToBase64String(File.ReadAllBytes(file.FullName)));               
-                    Regex re = new Regex(@"\\");
-                    MatchCollection mc = re.Matches(name);
                     OldFilelist.Add(name);
 
                 }
@@ -588,7 +577,6 @@ namespace UP2015
                 {
 
                 }
-                iCount++;
             }
             return OldFilelist;
         }
@@ -603,8 +591,7 @@ namespace UP2015
                 if (!ClsPublic.CheckInternet(sCheckDomain))
                     return null;
 
-                List<string> lsNewFilelist = new List<string>();
-                lsNewFilelist = lsFtpFiles;
+                List<string> lsNewFilelist = lsFtpFiles;
 
                 Dictionary<string, List<string>> conditionList = new Dictionary<string, List<string>>();
                 conditionList.Add("ClientFilelist", OldFilelist);//File Path&Name & File MD5
@@ -653,29 +640,28 @@ namespace UP2015
                 string strFilename = new FileInfo(FileNameToDownload).Name;
                 Application.DoEvents();
                 string fileaddress = string.Format(@"{0}/{1}", ftp_server, FileNameToDownload);
-                FtpWebRequest clientRequest = (FtpWebRequest)WebRequest.Create(fileaddress);
-                FtpWebRequest clientRequest1 = WebRequest.Create(fileaddress) as FtpWebRequest;
+                FtpWebRequest clientRequest = WebRequest.Create(fileaddress) as FtpWebRequest;
                 Application.DoEvents();
 
                 if (!ClsPublic.CheckInternet(sCheckDomain))
                     return false;
 
-                clientRequest1.Proxy = ClsPublic.SwebProxy;
-                clientRequest1.Method = "SIZE";
-                clientRequest1.Credentials = new NetworkCredential(ftp_Username, ftp_Password);
-                clientRequest1.UsePassive = true;
-                clientRequest1.UseBinary = true;
-                clientRequest1.KeepAlive = true; ;
-                FtpWebResponse sizeResponse = clientRequest1.GetResponse() as FtpWebResponse;
+                clientRequest.Proxy = ClsPublic.SwebProxy;
+                clientRequest.Method = "SIZE";
+                clientRequest.Credentials = new NetworkCredential(ftp_Username, ftp_Password);
+                clientRequest.UsePassive = true;
+                clientRequest.UseBinary = true;
+                clientRequest.KeepAlive = true;
+                FtpWebResponse sizeResponse = clientRequest.GetResponse() as FtpWebResponse;
                 int totalbytes = (int)sizeResponse.ContentLength;
                 sizeResponse.Close();
                 Application.DoEvents();
-                clientRequest1 = WebRequest.Create(fileaddress) as FtpWebRequest;
-                clientRequest1.Method = "RETR";
-                clientRequest1.Credentials = new NetworkCredential(ftp_Username, ftp_Password);
-                clientRequest1.UsePassive = true;
-                clientRequest1.UseBinary = true;
-                clientRequest1.KeepAlive = false;
+                clientRequest = WebRequest.Create(fileaddress) as FtpWebRequest;
+                clientRequest.Method = "RETR";
+                clientRequest.Credentials = new NetworkCredential(ftp_Username, ftp_Password);
+                clientRequest.UsePassive = true;
+                clientRequest.UseBinary = true;
+                clientRequest.KeepAlive = false;
 
                 //Download progression
                 Invoke((MethodInvoker)delegate
@@ -685,7 +671,7 @@ namespace UP2015
                     lbldownloadInfo.Text = QUAVIDEX_DisplayDownloadInfo(0, totalbytes);
                 });
 
-                FtpWebResponse response = clientRequest1.GetResponse() as FtpWebResponse;
+                FtpWebResponse response = clientRequest.GetResponse() as FtpWebResponse;
                 Stream reader = response.GetResponseStream();
 
                 MemoryStream memStream = new MemoryStream();
@@ -916,11 +902,7 @@ namespace UP2015
 
         private int QUAVIDEX_Get_Percentage(int ifileCount, int iTotalfiles)
         {
-            int iPercentage;
-
-            iPercentage = (ifileCount * 100) / iTotalfiles;
-
-            return iPercentage;
+            return (ifileCount * 100) / iTotalfiles;
         }
 
         private void QUAVIDEX_Edit_DownloadInfo(bool bbool)
@@ -932,9 +914,7 @@ namespace UP2015
 
         private void QUAVIDEX_CreateTempFolder()
         {
-            bool exists = System.IO.Directory.Exists(ftp_tempDirectory);
-            
-            if (!exists)
+            if (!Directory.Exists(ftp_tempDirectory))
             {
                 DirectoryInfo dInfo = Directory.CreateDirectory(ftp_tempDirectory);
                 dInfo.Attributes = FileAttributes.Directory | FileAttributes.Hidden;
@@ -987,13 +967,12 @@ namespace UP2015
             }
         }
 
-        private bool QUAVIDEX_Copyfile(string sPath)
+        private bool QUAVIDEX_Copyfile(string path)
         {
             try
             {
 
                 string fileName;
-                string path = sPath;
                 if (!Path.GetFullPath(path).StartsWith(Path.GetFullPath(appstuppath) + Path.DirectorySeparatorChar, StringComparison.Ordinal))
                     return false;
 
@@ -1062,9 +1041,7 @@ namespace UP2015
 
         private string Get_CurrentExe()
         {
-            string file;
-            file=AppDomain.CurrentDomain.FriendlyName;
-            return file;
+            return AppDomain.CurrentDomain.FriendlyName;
         }
 
         public string UrlEncode(string FileData)
