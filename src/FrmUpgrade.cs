@@ -445,7 +445,7 @@ namespace UP2015
             // posted: the form may still be loading, and Mono runs an Invoke made then on this thread
             BeginInvoke((MethodInvoker)delegate { lblStaus.Text = sSoftware_Check; });
             QUAVIDEX_Delay(1000);
-            //檢查是否有安裝過以此作為baáse
+            //檢查是否有安裝過以此作為base
             if (!QUAVIDEX_Check_IsSoftware())
             {
                 Print("Software is not installed in current system!");
@@ -532,18 +532,18 @@ namespace UP2015
                 string ftp_NewVersion = ftp_server + "/1version.txt";
                 client.Credentials = new NetworkCredential(ftp_Username, ftp_Password);
 
-                Byte[] downloadData1 = client.DownloadData(ftp_NewVersion);
-                string downloadedData1 = System.Text.Encoding.UTF8.GetString(downloadData1);
-                string[] listrec1 = downloadedData1.Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
+                Byte[] versionData = client.DownloadData(ftp_NewVersion);
+                string versionText = System.Text.Encoding.UTF8.GetString(versionData);
+                string[] versionLines = versionText.Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
 
                 string SeriesForFtp = "";
 
-                if (listrec1.Count() > 1)
+                if (versionLines.Count() > 1)
                 {
-                    SeriesForFtp = listrec1[0];
-                    for (int i = 1; i < listrec1.Count(); i++)
+                    SeriesForFtp = versionLines[0];
+                    for (int i = 1; i < versionLines.Count(); i++)
                     {
-                        lsFtpFiles.Add(listrec1[i]);
+                        lsFtpFiles.Add(versionLines[i]);
                     }
                 }
 
@@ -583,7 +583,7 @@ namespace UP2015
 
         private List<string> getDownloadList(List<string> OldFilelist, string AppName)
         {
-            List<string> lslistrec1 = new List<string>();
+            List<string> lslistrec = new List<string>();
             try
             {
                 WebClient web = new WebClient();
@@ -604,17 +604,17 @@ namespace UP2015
 
                 web.Headers.Add("User-Agent", "Mozilla/5.0 (Windows; U; Windows NT 5.2; zh-TW; rv:1.9.1.5) Gecko/20091102 Firefox/3.5.5");
                 web.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
-                string listrec1 = Encoding.UTF8.GetString(web.UploadData(url_getUpdateFiles, "POST", Encoding.UTF8.GetBytes(qstring)));
+                string listrec = Encoding.UTF8.GetString(web.UploadData(url_getUpdateFiles, "POST", Encoding.UTF8.GetBytes(qstring)));
 
-                if (listrec1 == "")
+                if (listrec == "")
                     return null;
 
-                lslistrec1 = (List<string>)DataCryptor.BytesToObject(DataCryptor.Decrypt(Convert.FromBase64String(listrec1), DataCryptor.getSHA256(EncodePwd)));
+                lslistrec = (List<string>)DataCryptor.BytesToObject(DataCryptor.Decrypt(Convert.FromBase64String(listrec), DataCryptor.getSHA256(EncodePwd)));
 
-                if (lslistrec1.Count == 0 || lslistrec1[0] == "ERROR")
+                if (lslistrec.Count == 0 || lslistrec[0] == "ERROR")
                     return null;
 
-                return lslistrec1;
+                return lslistrec;
             }
             catch (WebException)
             {
@@ -718,9 +718,9 @@ namespace UP2015
                 if (downloadedData != null && downloadedData.Length != 0)
                 {
                     Application.DoEvents();
-                    FileStream newFile1 = new FileStream(ftp_tempDirectory + "/" + strFilename, FileMode.Create);
-                    newFile1.Write(downloadedData, 0, downloadedData.Length);
-                    newFile1.Close();
+                    FileStream newFile = new FileStream(ftp_tempDirectory + "/" + strFilename, FileMode.Create);
+                    newFile.Write(downloadedData, 0, downloadedData.Length);
+                    newFile.Close();
                 }
 
                 return true;
@@ -905,11 +905,11 @@ namespace UP2015
             return (ifileCount * 100) / iTotalfiles;
         }
 
-        private void QUAVIDEX_Edit_DownloadInfo(bool bbool)
+        private void QUAVIDEX_Edit_DownloadInfo(bool visible)
         {
 
-            lblTotalfiles.Visible = bbool;
-            lbldownloadInfo.Visible = bbool;
+            lblTotalfiles.Visible = visible;
+            lbldownloadInfo.Visible = visible;
         }
 
         private void QUAVIDEX_CreateTempFolder()
