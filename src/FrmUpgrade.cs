@@ -15,7 +15,6 @@ using System.Reflection;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
 using System.Globalization;
-using System.Text.RegularExpressions;
 using TORSALIO.Utilities;
 using System.Runtime.InteropServices;
 using TaskbarHide;
